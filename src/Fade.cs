@@ -1,0 +1,85 @@
+using UnityEngine;
+
+/// <summary>
+/// Flashes this renderer's alpha up and back down over 0.5 s and enables its collider meanwhile so
+/// taps cannot reach what lies behind.
+/// </summary>
+public class Fade : MonoBehaviour {
+    public static Fade _instance;
+    bool change;
+    float changetime;
+
+    // 渐变时候挡住后面的
+    BoxCollider Coli;
+
+    Renderer aa;
+
+    // Use this for initialization
+    void Awake()
+    {
+        _instance = this;
+    }
+
+    void Start () {
+        aa = GetComponent<Renderer>();
+        // A start time in the past keeps every timed branch in Update inactive until fadeback sets
+        // it.
+        changetime = -10f;
+        change = false;
+
+        Coli = gameObject.GetComponent<BoxCollider>();
+        Coli.enabled = false;
+    }
+
+    /// <summary>
+    /// Starts a new fade; calling it mid-fade restarts the timing from zero.
+    /// </summary>
+    public void fadeback()
+    {
+
+        
+        change = true;
+        Coli.enabled = true;
+        changetime = Time.timeSinceLevelLoad;
+        
+    }
+    // Update is called once per frame
+    void Update () {
+        if (change == true)
+        {
+            Color aaaa = aa.material.color;
+            // Alpha ramps 0 to about 0.4 over 0.2 s, holds at 1 until 0.3 s, then falls from 0.4
+            // to 0 by 0.5 s; for example, at 0.1 s alpha is 0.2.
+            if (Time.timeSinceLevelLoad - changetime < 0.2 && Time.timeSinceLevelLoad - changetime > 0)
+            {
+                aaaa.a = 2 * (Time.timeSinceLevelLoad - changetime);
+            }
+            if (Time.timeSinceLevelLoad - changetime < 0.3 && Time.timeSinceLevelLoad - changetime >= 0.2)
+            {
+                aaaa.a = 1;
+            }
+            if (Time.timeSinceLevelLoad - changetime < 0.5 && Time.timeSinceLevelLoad - changetime >= 0.3)
+            {
+                aaaa.a =2*(changetime + 0.5f - Time.timeSinceLevelLoad);
+            }
+            if (Time.timeSinceLevelLoad- changetime >= 0.5f)
+            {
+                change = false;
+            }
+            aa.material.color = aaaa;
+        }
+        // Runs in the same frame change turns false, so the last frame is forced to alpha 0 and
+        // the collider is released.
+        if (change == false)
+        { 
+            Color aaaa = aa.material.color;
+            aaaa.a = 0;
+            aa.material.color = aaaa;
+
+            if (Coli.enabled == true)
+            {
+                Coli.enabled = false;
+            }
+        }
+    }
+}
