@@ -78,11 +78,12 @@ public class BeiginButton : MonoBehaviour {
 			StartCoroutine (continue3());
 			break;
 		case 4:
-		// During play and on game over, a tap unpauses and fades. An interstitial ad is shown only
-		// if one is ready.
+		// During play (Back on the pause panel) and on game over, a tap unpauses, fades and returns
+		// to the level choice. An interstitial ad is shown only if one is ready.
 		case 5:
 			PauseControl._instance.NoPause(); 
 			Fade._instance.fadeback();
+			StartCoroutine (continue1 ());
 			Debug.Log("BadGame +++++++++++++++++++++++++++++++");
 			if (TJSingleton<TJSDK>.Instance.IsInsertReady()) {
 				TJSingleton<TJSDK>.Instance.ShowInsert(null);

@@ -48,11 +48,11 @@ public class Fade : MonoBehaviour {
         if (change == true)
         {
             Color aaaa = aa.material.color;
-            // Alpha ramps 0 to about 0.4 over 0.2 s, holds at 1 until 0.3 s, then falls from 0.4
-            // to 0 by 0.5 s; for example, at 0.1 s alpha is 0.2.
+            // Alpha ramps 0 to 1 over 0.2 s, holds at 1 until 0.3 s, then falls from 1 to 0 by
+            // 0.5 s; for example, at 0.1 s alpha is 0.5.
             if (Time.timeSinceLevelLoad - changetime < 0.2 && Time.timeSinceLevelLoad - changetime > 0)
             {
-                aaaa.a = 2 * (Time.timeSinceLevelLoad - changetime);
+                aaaa.a = 5 * (Time.timeSinceLevelLoad - changetime);
             }
             if (Time.timeSinceLevelLoad - changetime < 0.3 && Time.timeSinceLevelLoad - changetime >= 0.2)
             {
@@ -60,7 +60,7 @@ public class Fade : MonoBehaviour {
             }
             if (Time.timeSinceLevelLoad - changetime < 0.5 && Time.timeSinceLevelLoad - changetime >= 0.3)
             {
-                aaaa.a =2*(changetime + 0.5f - Time.timeSinceLevelLoad);
+                aaaa.a =5*(changetime + 0.5f - Time.timeSinceLevelLoad);
             }
             if (Time.timeSinceLevelLoad- changetime >= 0.5f)
             {

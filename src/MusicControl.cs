@@ -83,8 +83,8 @@ public class MusicControl : MonoBehaviour
             GetComponent<AudioSource>().Stop();
         }
 
-        // Play runs every frame in state 5, so the clip restarts each frame while in that state.
-        if (BeiginButton._instance.condition == 5 && SoundOn)
+        // In state 5 the music is started again whenever it is not playing.
+        if (BeiginButton._instance.condition == 5 && SoundOn && !GetComponent<AudioSource>().isPlaying)
         {
             GetComponent<AudioSource>().Play();
         }

@@ -143,12 +143,13 @@ public class ShopMgr : MonoBehaviour {
     public void PayCall(int index,int num,string info) {
         buyIndex = index;
         Debug.Log("quasator pay");
-        BuyPay();
+        BuyPay(num, info);
     }
 
     //最终调用的支付
-    private static void BuyPay()
+    private static void BuyPay(int num, string info)
     {
+        TJSDK.Instance.PayAndroid(num.ToString(), info, string.Empty, paid => PayCallBack(paid ? 0 : 1));
     }
 
     //测试用

@@ -44,8 +44,11 @@ public class ShowedList : MonoBehaviour
 
     private void OnEnable()
     {
+        PKListener.State = GameState.OnStore;
         GameUIManager.Instance.OnItemSelect(GetComponentsInChildren<Skin>()[0]);
     }
+
+    private void OnDisable() { PKListener.State = GameState.OnStart; }
 
     /// <summary>
     /// 随机显示皮肤列表中的10个皮肤

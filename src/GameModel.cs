@@ -1,0 +1,6 @@
+// The BF game's modes.
+public enum GameModel
+{
+	LEVEL,
+	ENDLESS
+}

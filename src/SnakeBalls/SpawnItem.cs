@@ -1,0 +1,7 @@
+namespace SnakeBalls
+{
+	public abstract class SpawnItem : UniPool.PoolInstance
+	{
+		protected abstract float Extent { get; }
+	}
+}
