@@ -27,8 +27,12 @@ namespace Host
 				if (line.Length == 0) continue;
 				if (line == "quit") break;
 				Console.WriteLine("> " + line);
-				foreach (var output in Commands.Execute(line))
-					Console.WriteLine(output);
+				try
+				{
+					foreach (var output in Commands.Execute(line))
+						Console.WriteLine(output);
+				}
+				catch (Exception e) { Console.WriteLine(e.Message); }
 			}
 			PlayerPrefs.Save();
 			return 0;

@@ -8,7 +8,7 @@ namespace SnakeBalls
 		public Ball_MovementController movementController;
 		public SphereCollider sphereCollider;
 		// Seconds after a hit before the ball can hit again.
-		public float hitInterval = 0.1f;
+		public float hitInterval = 0.08f;
 
 		float nextHitTime;
 

@@ -16,9 +16,9 @@ namespace SnakeBalls
 		public float normalStickHorizontalAmplitudeInCentimeter = 1.0f;
 		public float normalStickHorizontalSpeed = 10.0f;
 		public float HorizontalAmplitudeMax = 4.0f;
-		public float HorizontalSmoothTime = 0.05f;
+		public float HorizontalSmoothTime = 0.1f;
 		public bool limitHorizontalSpeed = true;
-		public float HorizontalSpeedMax = 30.0f;
+		public float HorizontalSpeedMax = 40.0f;
 		public float VerticalSpeed = 5.0f;
 		public float verticalToHorizontalWeight = 0.5f;
 		public float verticalToHorizontalTreshold = 10.0f;

@@ -17,6 +17,13 @@ namespace SnakeBalls
             Instance = this;
         }
 
+        // A hidden list's selection is forgotten, so reopening it is a first select.
+        void Update()
+        {
+            if (selected != null && !selected.gameObject.activeInHierarchy)
+                selected = null;
+        }
+
         public void PromitMsg(string msg)
         {
             promitView.Toast(msg);

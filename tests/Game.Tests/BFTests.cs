@@ -111,7 +111,9 @@ public class BFTests : TestBase
 		Do("tap Level2");
 		Assert.Equal(2, GlobalData.curLevel);
 
+		TextMesh revives = Get<TextMesh>("ReviveTimesText");
 		Load("BFUI");
+		Assert.Equal("无限", revives.text);
 		Assert.Equal(new[] { "HasBuy", "unit1", "unit2", "HasBuy" }, Enumerable.Range(0, 4).Select(Unit).ToArray());
 	}
 

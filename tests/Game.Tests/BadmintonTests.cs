@@ -28,7 +28,7 @@ public class BadmintonTests : TestBase
 	// While serving the shuttle sits at the serve point (x -1.9), so a contact scores for the computer.
 	void ComputerPoint() { Do("collide Shuttle Floor"); Do("wait 0.6"); }
 
-	void PlayerPoint() { Do("tap Hit"); Do("wait 1"); Do("collide Shuttle Floor"); Do("wait 0.6"); }
+	void PlayerPoint() { Do("tap Hit"); Do("wait 1.2"); Do("collide Shuttle Floor"); Do("wait 0.6"); }
 
 	// Serves, then puts the shuttle in flight at (x, y) with velocity (vx, vy); still = held in place.
 	void Place(float x, float y, float vx, float vy, bool still = false)
@@ -73,6 +73,9 @@ public class BadmintonTests : TestBase
 		for (int i = 0; i < 7; i++) ComputerPoint();
 		Assert.Equal(5, Condition);
 		Assert.Equal("GameOver", SpriteOf("Title"));
+		Assert.Equal(1, PlayerPrefs.GetInt("losses"));
+		Do("wait 0.5");
+		Assert.True(Go("Music").GetComponent<AudioSource>().time > 0.4f);
 		Do("tap Begin"); Do("wait 0.3");
 		Assert.Equal(2, Condition);
 	}
@@ -94,10 +97,11 @@ public class BadmintonTests : TestBase
 		Assert.True(Go("LeftStickman").transform.position.y > -2.1f);
 		Do("wait 1");
 		Assert.Equal(-2.33f, Go("LeftStickman").transform.position.y, 2);
+		x = Go("Shuttle").transform.position.x;
 		Do("tap Hit");
 		Assert.False(RightPlayerControl._instance.getServe);
 		Do("wait 0.3");
-		Assert.True(Go("Shuttle").transform.position.x > -1.5f);
+		Assert.True(Go("Shuttle").transform.position.x > x + 0.5f);
 		Do("tap Hit");
 		Assert.True(RightPlayerControl._instance.getHitting);
 		Do("wait 0.5");
@@ -109,7 +113,7 @@ public class BadmintonTests : TestBase
 	{
 		StartMatch();
 		float x = Go("RightMan").transform.position.x;
-		Do("tap Hit"); Do("wait 1.3");
+		Do("tap Hit"); Do("wait 1.2");
 		Assert.True(Go("RightMan").transform.position.x < x);
 		Do("trigger Shuttle RightRacket");
 		Assert.True(Body.velocity.x < 0 && Body.velocity.y > 0);
@@ -204,7 +208,7 @@ public class BadmintonTests : TestBase
 	[Fact]
 	public void CameraSetsUpSdkBannerAndQuit()
 	{
-		var cam = Go("Main Camera").GetComponent<tk2dCamera>();
+		var cam = Go("Camera").GetComponent<tk2dCamera>();
 		Assert.Equal(tk2dCameraResolutionOverride.AutoScaleMode.FitHeight, cam.resolutionOverride[0].autoScaleMode);
 		Assert.Contains(Driver.Log, l => l.StartsWith("TJSDK: Setup"));
 		Assert.DoesNotContain(Driver.Log, l => l.StartsWith("TJSDK: ShowBanner"));
@@ -228,6 +232,19 @@ public class BadmintonTests : TestBase
 		Do("wait 0.5");
 		Assert.Equal(shown, Go("BFBtn").activeSelf);
 		Assert.Equal(shown, Go("TCSBtn").activeSelf);
+	}
+
+	// The flash ramps at slope 1 per 0.2 s up to the hold at 1 (0.2 to 0.3 s), then back down by 0.5 s.
+	[Theory]
+	[InlineData(0, 0.5f)]
+	[InlineData(6, 1f)]
+	[InlineData(18, 0.5f)]
+	[InlineData(30, 0f)]
+	public void FadeRampsMeetTheHold(int frames, float alpha)
+	{
+		Do("tap Begin");
+		for (int i = 0; i < frames; i++) Driver.Frame();
+		Assert.Equal(alpha, Go("Fade").GetComponent<Renderer>().material.color.a, 2);
 	}
 
 	// Slow floor contacts end the rally once and score for the side opposite the landing; fast ones bounce.

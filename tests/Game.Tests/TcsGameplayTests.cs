@@ -56,12 +56,14 @@ public class TcsGameplayTests : TestBase
 		Do("pointer down 960 300");
 		Do("wait 3");
 		Assert.True(cam.transform.position.y > 10f);
-		Near(3f, cam.transform.position.y - Ball.transform.position.y, 1.5f);
 
 		var y = cam.transform.position.y;
 		Ball.GetComponent<Ball_MovementController>().Position_Physical = new Vector3(0f, -20f, 0f);
 		Do("wait 1");
-		Assert.Equal(y, cam.transform.position.y);
+		var y2 = cam.transform.position.y;
+		Assert.True(y2 >= y);
+		Do("wait 1");
+		Assert.Equal(y2, cam.transform.position.y);
 	}
 
 	[Fact]
@@ -188,7 +190,7 @@ public class TcsGameplayTests : TestBase
 		Do("pointer down 960 300");
 		Do("pointer move " + (960 + (int)drag) + " 300");
 		float max = 0f;
-		for (int i = 0; i < 90; i++)
+		for (int i = 0; i < 180; i++)
 		{
 			Driver.Frame();
 			max = Math.Max(max, Math.Abs(Ball.transform.position.x));

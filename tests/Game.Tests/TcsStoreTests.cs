@@ -49,6 +49,8 @@ public class TcsStoreTests : TestBase
 		}
 		Do("tap StoreClose");
 		Assert.Equal(GameState.OnStart, PKListener.State);
+		Do("tap StoreBtn");
+		Assert.False(Promit.gameObject.activeSelf);
 	}
 
 	[Fact]
@@ -96,6 +98,11 @@ public class TcsStoreTests : TestBase
 		Assert.False(PrefData.IsLocked("7"));
 		Assert.False(PrefData.IsFirstPay());
 		Assert.False(Commands.Find("Gift").activeSelf);
+
+		var second = list.skins.First(s => s.BoughtWay == "rmb" && s.IsLocked);
+		DoubleSelect(second);
+		Assert.Equal("购买成功", Promit.ToastText.text);
+		Assert.False(PrefData.IsLocked(second.SkinIndex));
 	}
 
 	[Fact]
@@ -107,7 +114,7 @@ public class TcsStoreTests : TestBase
 		var messages = new Dictionary<string, string> {
 			{ "first", "皮肤只能通过首充获得哟" }, { "gift", "皮肤只能通过礼包购买哟" }, { "jhm", "皮肤只能通过激活码兑换哟" } };
 		var special = list.skins.Where(s => messages.ContainsKey(s.BoughtWay)).ToList();
-		Assert.NotEmpty(special);
+		Assert.Equal(3, special.Select(s => s.BoughtWay).Distinct().Count());
 		foreach (var s in special)
 		{
 			DoubleSelect(s);

@@ -1,4 +1,3 @@
-using System;
 using UnityEngine;
 
 namespace Host.Scenes
@@ -8,7 +7,7 @@ namespace Host.Scenes
 	{
 		public static void Build()
 		{
-			var cam = Make("Main Camera", null, 0, 0, -10);
+			var cam = Make("Camera", null, 0, 0, -10);
 			cam.tag = "MainCamera";
 			cam.AddComponent<Camera>();
 			cam.AddComponent<tk2dCamera>();
@@ -75,12 +74,13 @@ namespace Host.Scenes
 			Sound(shuttle, "floor", 0.3f, false);
 			var ball = shuttle.AddComponent<BallMove>();
 			ball.HitVelocityX = 175;
-			ball.HitVelocityY = 235;
+			ball.HitVelocityY = 200;
 			ball.HitVelocity = new[] { new Vector2(0, 0), new Vector2(25, 550), new Vector2(50, 50) };
 			ball.ParticleSys = new[] { Make("Trail", shuttle).AddComponent<ParticleSystem>() };
 			ball.FloorHeight = floor;
 			ball.Net = net;
 			ball.turnSpeed = 10;
+			shuttle.AddComponent<FloorRest>();
 
 			// The player (left) and the opponent (right).
 			var l = Man("Left", -2.3f * 1.185f, "Battledore");
@@ -149,6 +149,20 @@ namespace Host.Scenes
 			var pause = pauseBtn.AddComponent<PauseControl>();
 			pause.Ball = overlay;
 			pause.Button = new[] { begin, music, feedback, pauseBtn };
+		}
+
+		// Stands in for the floor's collision response and friction, which the engine stand-in lacks: after a
+		// Floor contact (BallMove's handler runs first) the shuttle stops falling and sliding until lifted.
+		class FloorRest : MonoBehaviour
+		{
+			bool resting = true;
+			void OnCollisionEnter2D(Collision2D c) { resting = c.gameObject.CompareTag("Floor"); }
+			void FixedUpdate()
+			{
+				var body = GetComponent<Rigidbody2D>();
+				if (body.velocity.y > 0) resting = false;
+				else if (resting) body.velocity = new Vector2(body.velocity.x - Mathf.Clamp(body.velocity.x, -10 * Time.deltaTime, 10 * Time.deltaTime), 0);
+			}
 		}
 
 		static GameObject Make(string name, GameObject parent = null, float x = 0, float y = 0, float z = 0)

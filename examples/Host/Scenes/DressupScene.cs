@@ -5,9 +5,6 @@ namespace Host.Scenes
 	// Scene "start" in dressup mode: the dress-up start screen with its menu, audio icon, dialogue box and item buttons.
 	public static class DressupScene
 	{
-		// The item buttons made here (object name, goodsmanager handler that the button sends).
-		public static readonly string[] Items = { "Hair1", "Sy2", "Xia3", "Dr4", "Xz9", "Or1", "Out6", "Sock8" };
-
 		public static void Build()
 		{
 			// Main camera: audio icon, background music, dialogue box and its button.
@@ -32,7 +29,8 @@ namespace Host.Scenes
 			var goodSprites = Make("GoodSprites", null);
 			goodSprites.AddComponent<tk2dSprite>().SetSprite("doll");
 			var gamemanager = Make("Gamemanager", null);
-			foreach (var name in Items)
+			// A few item buttons; each gets the matching handler by `send` (e.g. send Hair1 presshair1).
+			foreach (var name in new[] { "Hair1", "Sy2", "Xia3", "Dr4", "Xz9", "Or1", "Out6", "Sock8" })
 			{
 				var item = Make(name, gamemanager);
 				item.AddComponent<BoxCollider>();
