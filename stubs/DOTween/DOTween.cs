@@ -6,9 +6,9 @@ using UnityEngine;
 namespace DG.Tweening
 {
 	public delegate void TweenCallback();
-	public enum Ease { Unset, Linear, InQuad, OutQuad, InOutQuad, OutCubic }
-	public enum PathType { Linear, CatmullRom }
-	public enum PathMode { Ignore, Full3D, TopDown2D, Sidescroller2D }
+	public enum Ease { Linear, OutQuad }
+	public enum PathType { Linear }
+	public enum PathMode { Ignore }
 
 	public class Tween
 	{
@@ -85,14 +85,7 @@ namespace DG.Tweening
 		static float Eval(Ease e, float p)
 		{
 			float q = 1 - p;
-			switch (e)
-			{
-				case Ease.Linear: return p;
-				case Ease.InQuad: return p * p;
-				case Ease.InOutQuad: return p < 0.5f ? 2 * p * p : 1 - 2 * q * q;
-				case Ease.OutCubic: return 1 - q * q * q;
-				default: return 1 - q * q;
-			}
+			return e == Ease.Linear ? p : 1 - q * q;
 		}
 
 		// Tweens only the alpha, from getter()'s alpha now to endValue.
@@ -128,7 +121,7 @@ namespace DG.Tweening
 		}
 
 		// Linear path at constant speed from the current localPosition through the waypoints.
-		public static Tweener DOLocalPath(this Transform tr, Vector3[] path, float duration, PathType pathType = PathType.Linear, PathMode pathMode = PathMode.Full3D, int resolution = 10)
+		public static Tweener DOLocalPath(this Transform tr, Vector3[] path, float duration, PathType pathType, PathMode pathMode, int resolution)
 		{
 			var pts = new List<Vector3> { tr.localPosition };
 			pts.AddRange(path);

@@ -131,7 +131,7 @@ namespace UnityEngine
 
 		static GameObject Copy(GameObject s, Dictionary<Object, Object> map)
 		{
-			var g = new GameObject(s.name) { tag = s.tag, layer = s.layer, self = s.self };
+			var g = new GameObject(s.name) { tag = s.tag, self = s.self };
 			if (s.transform is RectTransform sr) { g.ToRect(); ((RectTransform)g.transform).sizeDelta = sr.sizeDelta; }
 			var t = g.transform; t.localPosition = s.transform.localPosition; t.localRotation = s.transform.localRotation; t.localScale = s.transform.localScale;
 			map[s] = g; map[s.transform] = t;

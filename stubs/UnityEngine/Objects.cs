@@ -22,14 +22,11 @@ namespace UnityEngine
 		public override int GetHashCode() => base.GetHashCode();
 		public override string ToString() => name + " (" + GetType().FullName + ")";
 		public static void Destroy(Object o) { if ((object)o != null && !Engine.doomed.Contains(o)) Engine.doomed.Add(o); }
-		public static void Destroy(Object o, float t) => Destroy(o);
 		public static void DestroyImmediate(Object o) { if ((object)o != null) Engine.Kill(o); }
 		public static void DontDestroyOnLoad(Object o) { var g = o as GameObject ?? (o as Component)?.gameObject; if (g != null) g.transform.root.gameObject.keep = true; }
 		public static Object FindObjectOfType(Type t) => Engine.objects.Where(g => g.activeInHierarchy).SelectMany(g => g.comps).FirstOrDefault(t.IsInstanceOfType);
 		public static T FindObjectOfType<T>() where T : Object => (T)FindObjectOfType(typeof(T));
-		public static T[] FindObjectsOfType<T>() where T : Object => Engine.objects.Where(g => g.activeInHierarchy).SelectMany(g => g.comps).OfType<T>().ToArray();
 		public static T Instantiate<T>(T original) where T : Object => (T)Engine.Clone(original, null);
-		public static T Instantiate<T>(T original, Transform parent) where T : Object => (T)Engine.Clone(original, parent);
 	}
 
 	public enum SendMessageOptions { RequireReceiver, DontRequireReceiver }
@@ -39,9 +36,7 @@ namespace UnityEngine
 		internal List<Component> comps = new List<Component>();
 		internal bool self = true, keep;
 		public string tag = "Untagged";
-		public int layer;
 		public Transform transform { get; internal set; }
-		public GameObject() : this("New Game Object") { }
 		public GameObject(string name, params Type[] components)
 		{
 			this.name = name;
@@ -74,9 +69,7 @@ namespace UnityEngine
 			comps[comps.IndexOf(t)] = r; transform = r; t.dead = true;
 		}
 		public T GetComponent<T>() { foreach (var c in comps) if (c is T x) return x; return default; }
-		public Component GetComponent(Type t) => comps.FirstOrDefault(t.IsInstanceOfType);
 		public T[] GetComponents<T>() => comps.OfType<T>().ToArray();
-		public T GetComponentInChildren<T>() => GetComponentsInChildren<T>().FirstOrDefault();
 		public T[] GetComponentsInChildren<T>(bool includeInactive = false) { var l = new List<T>(); Collect(this, includeInactive, l); return l.ToArray(); }
 		static void Collect<T>(GameObject g, bool inc, List<T> l)
 		{
@@ -84,7 +77,6 @@ namespace UnityEngine
 			l.AddRange(g.comps.OfType<T>());
 			foreach (var k in g.transform.kids) Collect(k.go, inc, l);
 		}
-		public T GetComponentInParent<T>() { for (var t = transform; t != null; t = t.par) { var c = t.go.GetComponent<T>(); if (c != null) return c; } return default; }
 		public void SendMessage(string method, object arg = null, SendMessageOptions o = SendMessageOptions.RequireReceiver)
 		{
 			if (!activeInHierarchy) return;
@@ -93,9 +85,7 @@ namespace UnityEngine
 			if (!found && o == SendMessageOptions.RequireReceiver) Debug.LogError("SendMessage " + method + " has no receiver!");
 		}
 		public void SendMessage(string method, SendMessageOptions o) => SendMessage(method, null, o);
-		public static GameObject Find(string name) => Engine.objects.FirstOrDefault(g => g.activeInHierarchy && g.name == name);
 		public static GameObject FindGameObjectWithTag(string tag) => Engine.objects.FirstOrDefault(g => g.activeInHierarchy && g.tag == tag);
-		public static GameObject[] FindGameObjectsWithTag(string tag) => Engine.objects.Where(g => g.activeInHierarchy && g.tag == tag).ToArray();
 	}
 
 	public class Component : Object
@@ -105,15 +95,9 @@ namespace UnityEngine
 		public GameObject gameObject => go;
 		public Transform transform => go.transform;
 		public override string name { get => go.name; set => go.name = value; }
-		public string tag { get => go.tag; set => go.tag = value; }
 		public bool CompareTag(string t) => go.tag == t;
 		public T GetComponent<T>() => go.GetComponent<T>();
-		public Component GetComponent(Type t) => go.GetComponent(t);
-		public T[] GetComponents<T>() => go.GetComponents<T>();
-		public T GetComponentInChildren<T>() => go.GetComponentInChildren<T>();
 		public T[] GetComponentsInChildren<T>(bool includeInactive = false) => go.GetComponentsInChildren<T>(includeInactive);
-		public T GetComponentInParent<T>() => go.GetComponentInParent<T>();
-		public void SendMessage(string method, object arg = null, SendMessageOptions o = SendMessageOptions.RequireReceiver) => go.SendMessage(method, arg, o);
 	}
 
 	public class Behaviour : Component
@@ -125,7 +109,6 @@ namespace UnityEngine
 
 	public class MonoBehaviour : Behaviour
 	{
-		public static void print(object m) => Debug.Log(m);
 		public Coroutine StartCoroutine(IEnumerator routine) => Launch(routine, null);
 		public Coroutine StartCoroutine(string method, object arg = null)
 		{
@@ -136,13 +119,11 @@ namespace UnityEngine
 		Coroutine Launch(IEnumerator e, string method)
 		{
 			if (!go.activeInHierarchy) { Debug.LogError("Coroutine couldn't be started because the the game object '" + name + "' is inactive!"); return null; }
-			var c = new Coroutine { owner = this, method = method, root = e };
+			var c = new Coroutine { owner = this, method = method };
 			c.stack.Push(e); Engine.routines.Add(c); c.Step();
 			return c;
 		}
 		public void StopCoroutine(string method) { foreach (var c in Engine.routines) if (c.owner == this && c.method == method) c.done = true; }
-		public void StopCoroutine(IEnumerator routine) { foreach (var c in Engine.routines) if (c.owner == this && c.root == routine) c.done = true; }
-		public void StopCoroutine(Coroutine c) { if (c != null) c.done = true; }
 		public void StopAllCoroutines() { foreach (var c in Engine.routines) if (c.owner == this) c.done = true; }
 	}
 
@@ -151,7 +132,7 @@ namespace UnityEngine
 
 	public sealed class Coroutine : YieldInstruction
 	{
-		internal MonoBehaviour owner; internal string method; internal IEnumerator root;
+		internal MonoBehaviour owner; internal string method;
 		internal Stack<IEnumerator> stack = new Stack<IEnumerator>();
 		internal double until; internal Coroutine wait; internal bool done; internal int frame = -1;
 		internal void Step()

@@ -12,19 +12,15 @@ namespace UnityEngine
 		internal static float scale = 1;
 		public static float timeScale { get => scale; set => scale = Math.Max(0, value); }
 		public static float deltaTime => Engine.inFixed ? fixedDeltaTime : (float)Engine.dt;
-		public static float unscaledDeltaTime => Engine.frames == 0 ? 0 : 1f / 60;
 		public static float time => (float)Engine.time;
 		public static float timeSinceLevelLoad => (float)Engine.level;
-		public static float unscaledTime => (float)Engine.unscaled;
 		public static int frameCount => Engine.frames;
 	}
 
 	public enum KeyCode
 	{
-		None = 0, Backspace = 8, Tab = 9, Return = 13, Escape = 27, Space = 32,
-		Alpha0 = 48, Alpha1, Alpha2, Alpha3, Alpha4, Alpha5, Alpha6, Alpha7, Alpha8, Alpha9,
-		A = 97, B, C, D, E, F, G, H, I, J, K, L, M, N, O, P, Q, R, S, T, U, V, W, X, Y, Z,
-		UpArrow = 273, DownArrow, RightArrow, LeftArrow, Mouse0 = 323, Mouse1
+		None = 0, Return = 13, Escape = 27, Space = 32, C = 99,
+		UpArrow = 273, DownArrow, RightArrow, LeftArrow
 	}
 
 	public static class Input
@@ -34,14 +30,13 @@ namespace UnityEngine
 		public static Vector3 mousePosition { get; internal set; }
 		public static bool multiTouchEnabled = true;
 		public static bool GetKeyDown(KeyCode k) => keys.Contains(k);
-		public static bool GetKey(KeyCode k) => keys.Contains(k);
 		public static bool GetMouseButton(int b) => b == 0 && held;
 		public static bool GetMouseButtonDown(int b) => b == 0 && down;
 		public static bool GetMouseButtonUp(int b) => b == 0 && up;
 		internal static void Clear(bool all) { keys.Clear(); down = up = false; if (all) { held = false; mousePosition = Vector3.zero; multiTouchEnabled = true; } }
 	}
 
-	public enum ScreenOrientation { Unknown, Portrait, PortraitUpsideDown, LandscapeLeft, LandscapeRight, AutoRotation, Landscape = LandscapeLeft }
+	public enum ScreenOrientation { LandscapeLeft = 3 }
 	public static class SleepTimeout { public const int NeverSleep = -1, SystemSetting = -2; }
 
 	public static class Screen
@@ -53,7 +48,7 @@ namespace UnityEngine
 		public static int sleepTimeout { get; set; } = SleepTimeout.SystemSetting;
 	}
 
-	public enum SystemLanguage { Chinese = 6, English = 10, Japanese = 22, ChineseSimplified = 40, ChineseTraditional = 41, Unknown = 42 }
+	public enum SystemLanguage { Chinese = 6, English = 10, Japanese = 22, ChineseSimplified = 40, ChineseTraditional = 41 }
 
 	public static class Application
 	{
@@ -70,7 +65,6 @@ namespace UnityEngine
 			}
 		}
 		public static bool runInBackground;
-		public static bool isPlaying => true;
 	}
 
 	public static class Debug
@@ -78,13 +72,8 @@ namespace UnityEngine
 		internal static void Write(string s) { Console.WriteLine(s); Driver.Log.Add(s); }
 		static string S(object m) => m == null ? "Null" : m.ToString();
 		public static void Log(object m) => Write(S(m));
-		public static void Log(object m, Object context) => Write(S(m));
-		public static void LogFormat(string f, params object[] a) => Write(string.Format(f, a));
 		public static void LogWarning(object m) => Write("Warning: " + S(m));
-		public static void LogWarning(object m, Object context) => LogWarning(m);
 		public static void LogError(object m) => Write("Error: " + S(m));
-		public static void LogError(object m, Object context) => LogError(m);
-		public static void LogException(Exception e) => Engine.LogEx(e);
 	}
 
 	public static class PlayerPrefs

@@ -1,11 +1,10 @@
 // Stand-in for the Unity engine (not rebuilt: objects, messages, time; no renderer, no sound output, no collision detection): transforms.
-using System.Collections;
 using System.Collections.Generic;
 
 namespace UnityEngine
 {
 	// World position = parent's position + localPosition (parent rotation and scale are not applied to positions).
-	public class Transform : Component, IEnumerable
+	public class Transform : Component
 	{
 		internal Transform par;
 		internal List<Transform> kids = new List<Transform>();
@@ -22,13 +21,10 @@ namespace UnityEngine
 			get => par == null ? localRotation : par.rotation * localRotation;
 			set => localRotation = par == null ? value : Quaternion.Inverse(par.rotation) * value;
 		}
-		public Vector3 eulerAngles { get => rotation.eulerAngles; set => rotation = Quaternion.Euler(value); }
-		public Vector3 localEulerAngles { get => localRotation.eulerAngles; set => localRotation = Quaternion.Euler(value); }
-		public Transform parent { get => par; set => SetParent(value); }
+		public Vector3 eulerAngles => rotation.eulerAngles;
+		public Transform parent => par;
 		public Transform root => par == null ? this : par.root;
-		public int childCount => kids.Count;
 		public Transform GetChild(int i) => kids[i];
-		public void SetParent(Transform p) => SetParent(p, true);
 		public void SetParent(Transform p, bool worldPositionStays)
 		{
 			var wp = position; var wr = rotation;
@@ -43,15 +39,9 @@ namespace UnityEngine
 			foreach (var s in n.Split('/')) { t = t.kids.Find(k => k.name == s); if (t == null) return null; }
 			return t;
 		}
-		public int GetSiblingIndex() => par == null ? 0 : par.kids.IndexOf(this);
-		public void SetSiblingIndex(int i) { if (par == null) return; par.kids.Remove(this); par.kids.Insert(System.Math.Min(i, par.kids.Count), this); }
-		public void SetAsFirstSibling() => SetSiblingIndex(0);
-		public void SetAsLastSibling() => SetSiblingIndex(int.MaxValue);
+		public void SetAsFirstSibling() { if (par == null) return; par.kids.Remove(this); par.kids.Insert(0, this); }
 		public void Rotate(float x, float y, float z) => localRotation = localRotation * Quaternion.Euler(x, y, z);
-		public void Rotate(Vector3 e) => Rotate(e.x, e.y, e.z);
 		public void Translate(Vector3 v) => position += rotation * v;
-		public void Translate(float x, float y, float z) => Translate(new Vector3(x, y, z));
-		public IEnumerator GetEnumerator() => kids.ToArray().GetEnumerator();
 	}
 
 	public class RectTransform : Transform

@@ -13,21 +13,11 @@ namespace UnityEngine.UI
 namespace UnityEngine.EventSystems
 {
 	public class EventSystem : MonoBehaviour { }
-	public class BaseEventData { public BaseEventData(EventSystem eventSystem) { } }
-	public class PointerEventData : BaseEventData
-	{
-		public Vector2 position;
-		public PointerEventData(EventSystem eventSystem) : base(eventSystem) { }
-	}
-	public interface IEventSystemHandler { }
-	public interface IPointerClickHandler : IEventSystemHandler { void OnPointerClick(PointerEventData eventData); }
+	public class PointerEventData { public PointerEventData(EventSystem eventSystem) { } }
+	public interface IPointerClickHandler { void OnPointerClick(PointerEventData eventData); }
 }
 
 namespace UnityEngine.Assertions
 {
-	public static class Assert
-	{
-		public static void IsTrue(bool c, string message = null) { if (!c) Debug.LogError("Assertion failed. " + message); }
-		public static void IsNotNull(object o, string message = null) => IsTrue(o != null && !(o is Object u && u == null), message);
-	}
+	public static class Assert { }
 }

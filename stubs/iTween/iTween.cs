@@ -6,7 +6,7 @@ using UnityEngine;
 
 public class iTween : MonoBehaviour
 {
-	public enum EaseType { linear, easeInQuad, easeOutQuad, easeInOutQuad, easeOutCubic, easeOutExpo }
+	public enum EaseType { linear, easeOutCubic, easeOutExpo }
 
 	class Tw { public string kind; public Hashtable args; public float time, t; public EaseType ease; public bool started, dead, local; public Vector3 a, b; public Quaternion q0, q1; }
 
@@ -154,9 +154,6 @@ public class iTween : MonoBehaviour
 		switch (e)
 		{
 			case EaseType.linear: return p;
-			case EaseType.easeInQuad: return p * p;
-			case EaseType.easeOutQuad: return 1 - q * q;
-			case EaseType.easeInOutQuad: return p < 0.5f ? 2 * p * p : 1 - 2 * q * q;
 			case EaseType.easeOutCubic: return 1 - q * q * q;
 			default: return p >= 1 ? 1 : 1 - Mathf.Pow(2, -10 * p);
 		}
