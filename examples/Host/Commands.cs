@@ -25,14 +25,17 @@ namespace Host
 				case "tap": Tap(Find(w[1])); break;
 				case "press": Deliver(Find(w[1]), "OnMouseDown"); break;
 				case "release": Deliver(Find(w[1]), "OnMouseUp"); break;
-				case "send": Deliver(Find(w[1]), w[2], w.Length > 3 ? Arg(w[3]) : null); break;
 				case "key": Driver.PressKey((KeyCode)Enum.Parse(typeof(KeyCode), w[1], true)); break;
 				case "pointer":
 					if (w[1] == "down") Driver.PointerDown(F(w[2]), F(w[3]));
 					else if (w[1] == "move") Driver.PointerMove(F(w[2]), F(w[3]));
 					else Driver.PointerUp();
 					break;
-				case "trigger": Deliver(Find(w[1]), "OnTriggerEnter2D", Find(w[2]).GetComponent<Collider2D>()); break;
+				case "trigger":
+					var self = Find(w[1]);
+					var c = Find(w[2]).GetComponent<Collider2D>();
+					if (On(self.GetComponent<Collider2D>()) && On(c)) Deliver(self, "OnTriggerEnter2D", c);
+					break;
 				case "untrigger": Deliver(Find(w[1]), "OnTriggerExit2D", Find(w[2]).GetComponent<Collider2D>()); break;
 				case "collide":
 					Collide(Find(w[1]), Find(w[2]), w.Length > 5 ? new Vector3(F(w[3]), F(w[4]), F(w[5])) : Vector3.up);
@@ -68,12 +71,16 @@ namespace Host
 		public static void Collide(GameObject go, GameObject other, Vector3 normal)
 		{
 			var c2 = other.GetComponent<Collider2D>();
-			if (c2 != null) Deliver(go, "OnCollisionEnter2D", new Collision2D(c2));
+			if (On(go.GetComponent<Collider2D>()) && On(c2)) Deliver(go, "OnCollisionEnter2D", new Collision2D(c2));
 			var c3 = other.GetComponent<Collider>();
-			if (c3 == null) return;
+			if (!On(go.GetComponent<Collider>()) || !On(c3)) return;
 			Deliver(go, "OnCollisionEnter", new Collision(c3, normal));
 			Deliver(go, "OnCollisionStay", new Collision(c3, normal));
 		}
+
+		// The engine delivers a contact only between enabled colliders on active objects.
+		static bool On(Collider2D c) { return c != null && c.enabled && c.gameObject.activeInHierarchy; }
+		static bool On(Collider c) { return c != null && c.enabled && c.gameObject.activeInHierarchy; }
 
 		static void Deliver(GameObject go, string method, object arg = null)
 		{
@@ -82,15 +89,6 @@ namespace Host
 		}
 
 		static float F(string s) { return float.Parse(s, Inv); }
-
-		static object Arg(string s)
-		{
-			int i;
-			float f;
-			if (int.TryParse(s, NumberStyles.Integer, Inv, out i)) return i;
-			if (float.TryParse(s, NumberStyles.Float, Inv, out f)) return f;
-			return s;
-		}
 
 		// Active or not, transform, what is shown or playing, and the public state of the project's components.
 		public static List<string> Show(GameObject go)

@@ -47,7 +47,6 @@ namespace UnityEngine
 	public class Camera : Behaviour
 	{
 		public float orthographicSize = 5;
-		public bool orthographic = true;
 	}
 
 	public class Texture2D : Object
@@ -77,8 +76,8 @@ namespace UnityEngine
 
 	public class Animator : Behaviour { }
 
-	// Files under <app folder>/Resources: text -> TextAsset, sound -> 1 s AudioClip, image -> Texture2D/Sprite.
-	// A typed load of a missing file gives a blank placeholder named after the path; an untyped one gives null.
+	// Files under <app folder>/Resources: text -> TextAsset, sound -> 1 s AudioClip.
+	// A Sprite load of a missing file gives a blank placeholder named after the path; any other missing load gives null.
 	public static class Resources
 	{
 		public static Object Load(string path) => Load(path, null);
@@ -89,16 +88,10 @@ namespace UnityEngine
 			var dir = Path.GetDirectoryName(full);
 			var f = Directory.Exists(dir) ? Directory.GetFiles(dir, Path.GetFileName(full) + ".*").FirstOrDefault() : null;
 			string n = Path.GetFileName(path), ext = Path.GetExtension(f ?? "").ToLowerInvariant();
-			Object o = null;
-			if (new[] { ".txt", ".json", ".csv", ".bytes", ".xml" }.Contains(ext)) o = new TextAsset(File.ReadAllText(f)) { name = n };
-			else if (new[] { ".wav", ".mp3", ".ogg" }.Contains(ext)) o = Clip(n);
-			else if (ext == ".png" || ext == ".jpg") o = type == typeof(Sprite) ? Sprite(n) : new Texture2D(16, 16) { name = n };
+			Object o = ext == ".txt" ? new TextAsset(File.ReadAllText(f)) { name = n } : ext == ".wav" ? AudioClip.Create(n, 44100, 1, 44100, false) : null;
 			if (o != null && (type == null || type.IsInstanceOfType(o)) || type == null) return o;
-			return type == typeof(Sprite) ? Sprite(path) : type == typeof(AudioClip) ? Clip(path) : type == typeof(Texture2D) ? new Texture2D(16, 16) { name = path }
-				: type == typeof(TextAsset) ? new TextAsset("") { name = path } : null;
+			return type == typeof(Sprite) ? new Sprite { name = path } : null;
 		}
-		static AudioClip Clip(string n) => AudioClip.Create(n, 44100, 1, 44100, false);
-		static Sprite Sprite(string n) => new Sprite { name = n };
 	}
 
 	public class AddComponentMenu : Attribute { public AddComponentMenu(string menuName) { } }

@@ -42,11 +42,10 @@ namespace UnityEngine
 	public class Collider : Component { public bool enabled = true; }
 	public class BoxCollider : Collider { public Vector3 size = Vector3.one; }
 	public class SphereCollider : Collider { }
-	public class Collider2D : Component { public bool enabled = true, isTrigger; }
+	public class Collider2D : Component { public bool enabled = true; }
 	public class BoxCollider2D : Collider2D { }
 
 	public struct ContactPoint { public Vector3 normal; }
-	public struct ContactPoint2D { public Vector2 normal; }
 
 	// Made by the host when it delivers a contact.
 	public class Collision
@@ -64,12 +63,7 @@ namespace UnityEngine
 	public class Collision2D
 	{
 		public Collider2D collider;
-		public ContactPoint2D[] contacts;
 		public GameObject gameObject => collider.gameObject;
-		public Collision2D(Collider2D other, Vector2 normal = default)
-		{
-			collider = other;
-			contacts = new[] { new ContactPoint2D { normal = normal } };
-		}
+		public Collision2D(Collider2D other) { collider = other; }
 	}
 }

@@ -19,8 +19,7 @@ namespace UnityEngine
 
 	public enum KeyCode
 	{
-		None = 0, Return = 13, Escape = 27, Space = 32, C = 99,
-		UpArrow = 273, DownArrow, RightArrow, LeftArrow
+		None = 0, Escape = 27, C = 99
 	}
 
 	public static class Input
@@ -48,7 +47,7 @@ namespace UnityEngine
 		public static int sleepTimeout { get; set; } = SleepTimeout.SystemSetting;
 	}
 
-	public enum SystemLanguage { Chinese = 6, English = 10, Japanese = 22, ChineseSimplified = 40, ChineseTraditional = 41 }
+	public enum SystemLanguage { Chinese = 6, English = 10, ChineseSimplified = 40, ChineseTraditional = 41 }
 
 	public static class Application
 	{
@@ -61,7 +60,7 @@ namespace UnityEngine
 			get
 			{
 				var l = CultureInfo.CurrentUICulture.TwoLetterISOLanguageName;
-				return l == "zh" ? SystemLanguage.Chinese : l == "ja" ? SystemLanguage.Japanese : SystemLanguage.English;
+				return l == "zh" ? SystemLanguage.Chinese : SystemLanguage.English;
 			}
 		}
 		public static bool runInBackground;

@@ -22,7 +22,6 @@ public class tk2dBaseSprite : MonoBehaviour
 	}
 
 	public void SetSprite(string name) => spriteId = GetSpriteIdByName(name);
-	public void SetSprite(int id) => spriteId = id;
 }
 
 public class tk2dSprite : tk2dBaseSprite { }

@@ -6,7 +6,7 @@ using TapTap.TapAd;
 using UnityEngine;
 using Xunit;
 
-// The BF menu and its shop (issue 6): UISceneMgr and ShopMgr in scene "BFUI".
+// The BF menu and its shop: UISceneMgr and ShopMgr in scene "BFUI".
 public class BFTests : TestBase
 {
 	public BFTests() : base("badminton")
@@ -122,7 +122,8 @@ public class BFTests : TestBase
 	{
 		Load("BFUI");
 		Assert.False(Commands.Find("Rank").activeSelf);
-		Do("send UISceneMgr RankBtnClick");
+		Commands.Find("Rank").SetActive(true);
+		Do("tap Rank");
 		Assert.Contains(Driver.Log, l => l.StartsWith("GameCenterMgr:"));
 	}
 

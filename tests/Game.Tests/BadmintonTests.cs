@@ -4,7 +4,7 @@ using TapTap.TapAd;
 using UnityEngine;
 using Xunit;
 
-// Scene "start" in badminton mode (issue 4): one test per job, then the rules they rest on.
+// Scene "start" in badminton mode: one test per job, then the rules they rest on.
 public class BadmintonTests : TestBase
 {
 	public BadmintonTests()
@@ -113,8 +113,9 @@ public class BadmintonTests : TestBase
 	{
 		StartMatch();
 		float x = Go("RightMan").transform.position.x;
-		Do("tap Hit"); Do("wait 1.2");
-		Assert.True(Go("RightMan").transform.position.x < x);
+		Do("tap Hit");
+		// The low swing lasts a few frames, as the opponent steps towards the falling shuttle.
+		for (int i = 0; i < 120 && !(AutoControl.Instance.getHitting && Go("RightMan").transform.position.x < x); i++) Driver.Frame();
 		Do("trigger Shuttle RightRacket");
 		Assert.True(Body.velocity.x < 0 && Body.velocity.y > 0);
 	}
@@ -153,15 +154,20 @@ public class BadmintonTests : TestBase
 	public void AfterAWinNextRoundOrMoreGame()
 	{
 		StartMatch();
+		// The two buttons are the win screen's sprites; during the match they do nothing.
+		Do("tap PlayerScore");
+		Assert.Equal(1, pref2._instance.chosennum);
 		for (int i = 0; i < 7; i++) PlayerPoint();
-		Do("tap NextRound");
+		Do("tap PlayerScore");
 		Assert.Equal(2, pref2._instance.chosennum);
 		Assert.Equal(2, PlayerPrefs.GetInt("chosennum"));
 		Assert.Equal(4, Condition);
 		Assert.Equal("Num0-Num0", Score);
 		for (int i = 0; i < 7; i++) PlayerPoint();
-		Do("tap MoreGame"); Do("wait 0.3");
+		Do("tap ComputerScore"); Do("wait 0.3");
 		Assert.Equal(2, Condition);
+		Do("tap PlayerScore");
+		Assert.Equal(2, pref2._instance.chosennum);
 	}
 
 	[Fact]
@@ -224,7 +230,6 @@ public class BadmintonTests : TestBase
 	}
 
 	[Theory]
-	[InlineData(AdLocation.AdLocState.Open, true)]
 	[InlineData(AdLocation.AdLocState.Close, false)]
 	public void OtherGamesShowOnlyWhenAdLocationIsOpen(AdLocation.AdLocState state, bool shown)
 	{

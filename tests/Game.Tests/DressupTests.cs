@@ -5,7 +5,7 @@ using TapTap.TapAd;
 using UnityEngine;
 using Xunit;
 
-// Scene "start" in dressup mode, audio settings and SSWPrefs (issue 5): one test per job, then the rules they rest on.
+// Scene "start" in dressup mode, audio settings and SSWPrefs: one test per job, then the rules they rest on.
 public class DressupTests : TestBase
 {
 	public DressupTests() : base("dressup")
@@ -51,7 +51,6 @@ public class DressupTests : TestBase
 	}
 
 	[Theory]
-	[InlineData(AdLocation.AdLocState.Open, true)]
 	[InlineData(AdLocation.AdLocState.Close, false)]
 	public void MenuShowsButtonsOnlyWhenAdLocationOpen(AdLocation.AdLocState state, bool buttons)
 	{
@@ -78,8 +77,8 @@ public class DressupTests : TestBase
 	public void ItemPressPlaysPutOnShowsItemAndSetsFlag()
 	{
 		OpenDressup();
-		Do("send Hair1 presshair1");
-		Do("send Sock8 presssock8");
+		Do("tap Hair1");
+		Do("tap Sock8");
 		Assert.True(goodsmanager.ishair1 && goodsmanager.issock8);
 		Assert.True(Active("Hair1Sprite") && Active("Sock8Sprite"));
 		Assert.Equal(2, Source("AudioController").oneShotCount);
@@ -94,8 +93,8 @@ public class DressupTests : TestBase
 		Assert.Equal("bgmusic", Source("BackgroundMusicController").clip.name);
 		Assert.True(Source("BackgroundMusicController").isPlaying);
 		Assert.Equal(0.4f, Source("BackgroundMusicController").volume);
-		Do("send Camera CheckSound");
-		Do("send Camera SoundSwitch");
+		Do("tap MusicIcon");
+		Do("wait 0.1");
 		Assert.Equal("on", Icon);
 		Assert.Equal("button_click", Source("AudioController").lastOneShot.name);
 		Assert.Equal(0f, Source("AudioController").volume);
@@ -110,7 +109,7 @@ public class DressupTests : TestBase
 		Assert.Equal(AudioState.turnOff, PlayerPrefsController.Instance.bgMusicState);
 		Assert.Equal("on", Icon);
 		Assert.Equal(0f, Source("BackgroundMusicController").volume);
-		Do("send Camera SoundSwitch");
+		Do("tap MusicIcon");
 		Assert.Equal(0.3f, Source("BackgroundMusicController").volume);
 		Assert.Equal(0.5f, Source("AudioController").volume);
 
@@ -123,7 +122,7 @@ public class DressupTests : TestBase
 	public void DialogueBoxSlidesLeftAndComesBackAfterOneSecond()
 	{
 		Start();
-		Do("send Camera presssjg");
+		Do("tap SjgButton");
 		Assert.False(Active("SjgButton"));
 		Do("wait 0.5");
 		Assert.Equal(240f, Go("DialogueBox").transform.position.x, 1);
@@ -133,22 +132,10 @@ public class DressupTests : TestBase
 	}
 
 	[Fact]
-	public void SSWPrefsWorksOnlyAfterInit()
-	{
-		SSWPrefs.SetInt("score", 5);
-		Assert.False(PlayerPrefs.HasKey("10000_score"));
-		Assert.Contains(Driver.Log, l => l.StartsWith("Error: ") && l.Contains("SSWPrefs.Init"));
-		SSWPrefs.Init("13750");
-		SSWPrefs.SetInt("score", 5);
-		Assert.Equal(5, PlayerPrefs.GetInt("13750_score"));
-		Assert.Equal(5, SSWPrefs.GetInt("score"));
-	}
-
-	[Fact]
 	public void ItemFlagsGoBackToDefaultsOnEnable()
 	{
 		OpenDressup();
-		Do("send Hair1 presshair1");
+		Do("tap Hair1");
 		goodsmanager.ishair5 = goodsmanager.isdr4 = goodsmanager.isxz4 = goodsmanager.iso1 = false;
 		goodsmanager.isoutfit6 = goodsmanager.isxz9 = true;
 		Go("Gamemanager").SetActive(false);

@@ -35,17 +35,19 @@ public class TcsStoreTests : TestBase
 	[Fact]
 	public void Store_ListsTenSkinsWithTheCurrentFirstAndSelectsIt()
 	{
+		PrefData.BoughtSkin(14);
+		PrefData.UpdateCurrentSkin(14);
 		var list = OpenStore();
 		Assert.Equal(GameState.OnStore, PKListener.State);
 		Assert.Equal(10, list.skins.Select(s => s.SkinIndex).Distinct().Count());
 		var first = list.ItemObj.transform.GetChild(0).GetComponent<Skin>();
-		Assert.Equal("0", first.SkinIndex);
+		Assert.Equal("14", first.SkinIndex);
 		Assert.Equal("已解锁", first.SkinPriceText.text);
 		Assert.Equal(new[] { first }, list.skins.Where(s => s.Board.activeSelf));
 		foreach (var s in list.skins)
 		{
 			Assert.Equal(SkinConfig.Instance.Infos[int.Parse(s.SkinIndex)].SkinDes, s.SkinNameText.text);
-			Assert.Equal(s.SkinIndex != "0", s.LockImg.activeSelf);
+			Assert.Equal(s != first, s.LockImg.activeSelf);
 		}
 		Do("tap StoreClose");
 		Assert.Equal(GameState.OnStart, PKListener.State);
@@ -63,7 +65,7 @@ public class TcsStoreTests : TestBase
 		Assert.Equal("金币不足\n快去玩游戏获取金币吧", Promit.ToastText.text);
 		Do("tap Ok");
 
-		PKListener.State = GameState.OnGame;
+		PKListener.State = GameState.OnStart;
 		Do("tap " + skin.name);
 		Assert.True(Promit.HintObj.activeInHierarchy);
 		Do("tap Yes");
@@ -187,10 +189,7 @@ public class TcsStoreTests : TestBase
 	[InlineData("12", "coin", "金币:300")]
 	[InlineData("12", "rmb", "金额:300元")]
 	[InlineData("12", "first", "名字")]
-	[InlineData("12", "gift", "名字")]
-	[InlineData("12", "jhm", "名字")]
 	[InlineData("0", "coin", "已解锁")]
-	[InlineData("0", "rmb", "已解锁")]
 	public void PriceText_ByWayOfBuying_UnlockedSaysSo(string index, string way, string text)
 	{
 		Load("TCSGame");

@@ -54,15 +54,12 @@ namespace Host.Scenes
 			share.AddComponent<Share>();
 			var feedback = Button("Feedback", null, -5.2f, -2.8f, "feedback");
 			feedback.AddComponent<Feedback>();
-			Button("MoreGame", null, -1.5f, -2, "MoreGame").AddComponent<MoreGame>();
-			Button("NextRound", null, 1.5f, -2, "NextRound").AddComponent<NextRound>();
 
 			// Court: colliders that the host's trigger/collide commands name.
 			Wall("Wall", "Wall", -5.6f, 0);
 			Wall("RightWall", "Wall", 5.6f, 0);
 			Wall("UpWall", "UpWall", 0, 3.4f);
 			var floor = Wall("Floor", "Floor", 0, -2.7f);
-			floor.GetComponent<BoxCollider2D>().isTrigger = false;
 			var net = Wall("Net", "Net", 0, -1.9f);
 
 			// The shuttle.
@@ -121,8 +118,13 @@ namespace Host.Scenes
 			var sm = Make("ScoreManager").AddComponent<ScoreManager>();
 			Sound(sm.gameObject, "cheer", 2, false);
 			sm.Score = score.GetComponent<tk2dSprite>();
-			sm.PlayerScore = Sprite("PlayerScore", score, -0.35f, 0, 0, "Num0").GetComponent<tk2dSprite>();
-			sm.ComputerScore = Sprite("ComputerScore", score, 0.35f, 0, 0, "Num0").GetComponent<tk2dSprite>();
+			// The win screen turns the two digits into its "win2" and "win3" sprites: the NextRound and MoreGame buttons.
+			var next = Button("PlayerScore", score, -0.35f, 0, "Num0");
+			next.AddComponent<NextRound>();
+			sm.PlayerScore = next.GetComponent<tk2dSprite>();
+			var more = Button("ComputerScore", score, 0.35f, 0, "Num0");
+			more.AddComponent<MoreGame>();
+			sm.ComputerScore = more.GetComponent<tk2dSprite>();
 			sm.PauseButton = pauseBtn;
 			sm.ParticleSys = new ParticleSystem[3];
 			for (int i = 0; i < 3; i++) sm.ParticleSys[i] = Make("Confetti" + i, score).AddComponent<ParticleSystem>();
@@ -155,7 +157,7 @@ namespace Host.Scenes
 		// Floor contact (BallMove's handler runs first) the shuttle stops falling and sliding until lifted.
 		class FloorRest : MonoBehaviour
 		{
-			bool resting = true;
+			bool resting;
 			void OnCollisionEnter2D(Collision2D c) { resting = c.gameObject.CompareTag("Floor"); }
 			void FixedUpdate()
 			{
@@ -196,7 +198,7 @@ namespace Host.Scenes
 		{
 			var go = Make(name, null, x, y);
 			go.tag = tag;
-			go.AddComponent<BoxCollider2D>().isTrigger = true;
+			go.AddComponent<BoxCollider2D>();
 			return go;
 		}
 
@@ -212,7 +214,7 @@ namespace Host.Scenes
 			var hand2 = Make(side + "Hand2", hand1);
 			var racket = Sprite(side + "Racket", hand2, 0, 0.4f, 0, "Battledore");
 			racket.tag = racketTag;
-			racket.AddComponent<BoxCollider2D>().isTrigger = true;
+			racket.AddComponent<BoxCollider2D>();
 			return new[] { man, shadow, stick, hand1, hand2, racket };
 		}
 

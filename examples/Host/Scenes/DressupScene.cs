@@ -14,11 +14,15 @@ namespace Host.Scenes
 			cam.AddComponent<tk2dCamera>();
 			var musicIcon = Make("MusicIcon", cam);
 			musicIcon.AddComponent<tk2dSlicedSprite>().SetSprite("off");
+			var musicItem = musicIcon.AddComponent<tk2dUIItem>();
+			musicItem.OnClick += () => cam.SendMessage("CheckSound");
+			musicItem.OnClick += () => cam.SendMessage("SoundSwitch");
 			var box = Make("DialogueBox", null);
 			box.AddComponent<tk2dSprite>().SetSprite("dialoguebox");
 			box.transform.position = new Vector3(450, 190, -2);
 			var sjg = Make("SjgButton", cam);
 			sjg.AddComponent<BoxCollider>();
+			sjg.AddComponent<tk2dUIItem>().OnClick += () => cam.SendMessage("presssjg");
 			var camCtrl = cam.AddComponent<CameraControllerNuanNuan>();
 			camCtrl.bgmusicpic = musicIcon;
 			camCtrl.bgmusic = AudioClip.Create("bgmusic", 44100 * 60, 1, 44100, false);
@@ -29,11 +33,12 @@ namespace Host.Scenes
 			var goodSprites = Make("GoodSprites", null);
 			goodSprites.AddComponent<tk2dSprite>().SetSprite("doll");
 			var gamemanager = Make("Gamemanager", null);
-			// A few item buttons; each gets the matching handler by `send` (e.g. send Hair1 presshair1).
+			// A few item buttons; each sends its own press handler (Hair1 presshair1).
 			foreach (var name in new[] { "Hair1", "Sy2", "Xia3", "Dr4", "Xz9", "Or1", "Out6", "Sock8" })
 			{
 				var item = Make(name, gamemanager);
 				item.AddComponent<BoxCollider>();
+				item.AddComponent<tk2dUIItem>().OnClick += () => item.SendMessage("press" + name.ToLower());
 				var worn = Make(name + "Sprite", item);
 				worn.AddComponent<tk2dSprite>().SetSprite(name.ToLower());
 				worn.SetActive(false);

@@ -31,7 +31,6 @@ namespace Host.Scenes
 			camGo.tag = "MainCamera";
 			camGo.transform.position = new Vector3(0f, 3f, -10f);
 			var cam = camGo.AddComponent<Camera>();
-			cam.orthographic = true;
 			camGo.AddComponent<CameraFollowController>();
 			camGo.AddComponent<CameraAdaptSizeToKeepSameWidth>().cameraComponent = cam;
 
@@ -61,7 +60,10 @@ namespace Host.Scenes
 			sound.bgSource = Make("BgMusic", sound.gameObject).AddComponent<AudioSource>();
 			sound.bgSource.clip = AudioClip.Create("bgMusic", 441000, 1, 44100, false);
 			sound.bgSource.loop = true;
-			sound.AudioImg = Make("AudioImg", null, true).AddComponent<Image>();
+			// The sound button: AudioImg is hidden while the sound is off, so the button holds it.
+			var audioBtn = Make("AudioBtn", null, true);
+			audioBtn.AddComponent<TcsStoreScene.Click>().onClick = sound.Switch;
+			sound.AudioImg = Make("AudioImg", audioBtn, true).AddComponent<Image>();
 			sound.hitSound = AudioClip.Create("hitSound", 4410, 1, 44100, false);
 			sound.rewardSound = AudioClip.Create("rewardSound", 22050, 1, 44100, false);
 

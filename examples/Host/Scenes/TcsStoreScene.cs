@@ -10,8 +10,8 @@ namespace Host.Scenes
 	// panel (ShowedList with ten Skins), its open/close buttons, and the start screen's shaking skin.
 	public static class TcsStoreScene
 	{
-		// A UI button: its onClick as one action (the host's `tap` sends OnPointerClick).
-		class Click : MonoBehaviour, IPointerClickHandler
+		// Stands in for a UI button's onClick, as one action (the host's `tap` sends OnPointerClick).
+		internal class Click : MonoBehaviour, IPointerClickHandler
 		{
 			public Action onClick;
 			public void OnPointerClick(PointerEventData eventData) { onClick(); }
@@ -52,7 +52,7 @@ namespace Host.Scenes
 			}
 			Button("StoreClose", store, () => store.SetActive(false));
 			store.SetActive(false);
-			Button("StoreBtn", ui, () => { store.SetActive(true); list.Show(); });
+			Button("StoreBtn", ui, () => { list.Show(); store.SetActive(true); });
 
 			var start = MakeSkin("StartSkin", ui, false);
 			start.gameObject.AddComponent<StartSkinShow>();
