@@ -38,18 +38,11 @@ namespace UnityEngine
 			try
 			{
 				var ps = m.GetParameters();
-				var r = m.Invoke(c, ps.Length == 0 ? null : new[] { Conv(arg, ps[0].ParameterType) });
+				var r = m.Invoke(c, ps.Length == 0 ? null : new[] { arg ?? (ps[0].ParameterType.IsValueType ? Activator.CreateInstance(ps[0].ParameterType) : null) });
 				if (r is IEnumerator e && c is MonoBehaviour mb) mb.StartCoroutine(e);
 			}
 			catch (Exception x) { LogEx(x); }
 			return true;
-		}
-
-		internal static object Conv(object a, Type t)
-		{
-			if (a == null || t.IsInstanceOfType(a)) return a ?? (t.IsValueType ? Activator.CreateInstance(t) : null);
-			if (t.IsEnum) return Enum.Parse(t, a.ToString(), true);
-			return Convert.ChangeType(a, t, System.Globalization.CultureInfo.InvariantCulture);
 		}
 
 		internal static void LogEx(Exception x)
