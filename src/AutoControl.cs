@@ -26,6 +26,7 @@ public class AutoControl : MonoSingleton<AutoControl>
 	public float turnSpeed;
 	private bool Hitting;
 	private bool UpDownJudge;
+	private bool DownHitting;
 	private bool touchingWall;
 	private bool touchingNet;
 	private bool IsJump;
@@ -74,6 +75,7 @@ public class AutoControl : MonoSingleton<AutoControl>
 		touchingWall = false;
 		touchingNet = false;
 		Prepare = true;
+		DownHitting = false;
 	}
 
 	void GameOver()
@@ -126,15 +128,21 @@ public class AutoControl : MonoSingleton<AutoControl>
 	}
 
 	/// <summary>
-	/// A zero-second wait still defers the flags by one frame, so the low swing starts on the frame
-	/// after the sound.
+	/// The flags are set before the zero-second wait, so the low swing starts on the frame of the
+	/// sound and no other swing starts in between.
 	/// </summary>
 	IEnumerator DownHitBeigin()
 	{
 		Hit._instance.HitSound ();
-		yield return new WaitForSeconds(0f);
 		Hitting = true;
 		UpDownJudge = false;
+		yield return new WaitForSeconds(0f);
+	}
+
+	void DownHitComplete()
+	{
+		Hitting = false;
+		DownHitting = false;
 	}
 
 	void Update () {
@@ -291,11 +299,12 @@ public class AutoControl : MonoSingleton<AutoControl>
 		}
 		if(Hitting)
 		if(!UpDownJudge)
+		if(!DownHitting)
 		{
-		// Hitting is cleared on the same frame that starts the low swing tween, so the rotation
-		// runs only once.
-		iTween.RotateBy(Hand2, iTween.Hash("z", 1f,"time",1.2f, "onstart","UpHitComplete2","onStartTarget",gameObject));
-		Hitting = false;
+		// The low swing tween starts once; Hitting stays set until it completes, so the racket
+		// returns the shuttle during the whole swing.
+		iTween.RotateBy(Hand2, iTween.Hash("z", 1f,"time",1.2f, "onstart","UpHitComplete2","onStartTarget",gameObject, "oncomplete","DownHitComplete","onCompleteTarget",gameObject));
+		DownHitting = true;
 		}
 		}
 	}

@@ -84,8 +84,15 @@ public class ButtonControllerNuan : MonoBehaviour {
 
         if (showmanager.replaypressed)
         {
-            this.gameObject.SetActive(false);
+            StartCoroutine(HideOnReplay());
         }
+    }
+
+    // This object cannot be deactivated while it is being activated, so it waits one frame.
+    IEnumerator HideOnReplay()
+    {
+        yield return null;
+        this.gameObject.SetActive(false);
     }
 
     void OnDisable()

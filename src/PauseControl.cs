@@ -85,11 +85,11 @@ public class PauseControl : MonoBehaviour {
         Button[2].GetComponent<tk2dSprite>().spriteId = Button[1].GetComponent<tk2dSprite>().GetSpriteIdByName("feedback");
         if (MusicControl._instance.getSound)
         {
-            Button[1].GetComponent<tk2dSprite>().spriteId = Button[1].GetComponent<tk2dSprite>().GetSpriteIdByName("SoundOn");
+            Button[1].GetComponent<tk2dSprite>().spriteId = Button[1].GetComponent<tk2dSprite>().GetSpriteIdByName("SoundOff");
         }
         else
         {
-            Button[1].GetComponent<tk2dSprite>().spriteId = Button[1].GetComponent<tk2dSprite>().GetSpriteIdByName("SoundOff");
+            Button[1].GetComponent<tk2dSprite>().spriteId = Button[1].GetComponent<tk2dSprite>().GetSpriteIdByName("SoundOn");
         }
 
     }

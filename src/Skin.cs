@@ -334,6 +334,7 @@ public class Skin : MonoBehaviour, IPointerClickHandler
 
     private void ShakeAnim(int index)
     {
+        Body[index].transform.DOKill();
         T[index] = Body[index].transform.DOLocalPath(new Vector3[]
         {
             new Vector3(20, Body[index].transform.localPosition.y , Body[index].transform.localPosition.z),
@@ -350,7 +351,7 @@ public class Skin : MonoBehaviour, IPointerClickHandler
         StopCoroutine("Shake");
         for (int i = 0; i < Body.Length; i++)
         {
-            T[i].Pause();
+            if (T[i] != null) T[i].Pause();
         }
         for (int i = 0; i < Body.Length; i++)
         {

@@ -41,10 +41,11 @@ public class begin : MonoBehaviour
 		goodSprites.SetActive(false);
 		Gamemanager.SetActive(false);
 		isGame = true;
-		// After a replay the fade is skipped and the dressing scene opens at once.
+		// After a replay the fade is skipped and the dressing scene opens on the next frame, as this
+		// object cannot be deactivated while it is being activated.
 		if(showmanager.replaypressed)
 		{
-			startfun1();
+			StartCoroutine("startfun1");
 		}
 	}
 	
@@ -57,8 +58,9 @@ public class begin : MonoBehaviour
 		ChangeBlackbord();	
 	}
 
-	void startfun1()
+	IEnumerator startfun1()
 	{
+		yield return null;
 
 		goodSprites.SetActive(true);
 		Gamemanager.SetActive(true);
@@ -70,6 +72,7 @@ public class begin : MonoBehaviour
 	
 	void ChangeBlackbord()
 	{
+		blackbg.SetActive(true);
 		// Fades the black cover from clear to opaque over half a second through OnUpdateTween.
 		iTween.ValueTo ( blackbg, iTween.Hash("from", 0, "to", 1, "time", 0.5f,"onupdate", "OnUpdateTween", "onupdatetarget",this.gameObject) );
 		StartCoroutine("ChangeBack");
@@ -108,18 +111,18 @@ public class begin : MonoBehaviour
 	}
 	
 	/// <summary>
-	/// Returns to the start screen and clears the replay flag, so the next OnEnable shows the start
-	/// screen rather than skipping to the game.
+	/// Returns to the start screen and first clears the replay flag, so the OnEnable of this
+	/// activation shows the start screen rather than skipping to the game.
 	/// </summary>
 	public void HideView()
 	{
+		showmanager.replaypressed = false;
 		goodSprites.SetActive(false);
 		Gamemanager.SetActive(false);
 		gameObject.SetActive(true);
 		buttonGo.SetActive(true);
 		StartCoroutine(ButtonControllerNuan._instance.ChangeCheck2());
 		isGame = false;
-		showmanager.replaypressed = false;
 	}
 
 }

@@ -12,10 +12,10 @@ namespace SnakeBalls
         public Rigidbody rigidbodyComponent;
 
 		/// <summary>
-		/// Static, so every ball shares one drag anchor; each ball's OnDown overwrites it with that
-		/// ball's own x.
+		/// Each ball keeps its own drag anchor, set by its OnDown to its own x, so one ball's
+		/// corrections never move another ball's anchor.
 		/// </summary>
-		private static float dragStartHorizontalPosition = 0.0f;
+		private float dragStartHorizontalPosition = 0.0f;
 		private float currentHorizontalSmoothVelocity = 0.0f;
 		private float currentVerticalSmoothVelocity = 0.0f;
 		private float lastCommand_NextHorizontal = 0.0f;
@@ -76,6 +76,7 @@ namespace SnakeBalls
 			GameStick.onDown += OnDown;
 
 			lastCommand_NextHorizontal = Position_Visual.x;
+			currentHorizontalSmoothVelocity = 0.0f;
 			currentVerticalSmoothVelocity = 0.0f;
 			rigidbodyComponent.velocity = Vector3.zero;
 			currentVerticalVelocity = 0.0f;

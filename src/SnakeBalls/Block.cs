@@ -34,6 +34,8 @@ namespace SnakeBalls
 
         #endregion
 
+		DG.Tweening.Tweener hitAnimTweener = null;
+
         #region Public
 
 		/// <summary>
@@ -59,7 +61,6 @@ namespace SnakeBalls
 				return;
 			}
 
-			DG.Tweening.Tweener hitAnimTweener = null;
 			if(hitAnimTweener == null || !DG.Tweening.DOTween.IsTweening(hitAnimTweener.id))
 			{
 				// Pulse: reset to rest scale 0.01, grow 5% over 0.1 s, shrink back over 0.1 s.

@@ -118,6 +118,14 @@ public class BadmintonTests : TestBase
 		for (int i = 0; i < 120 && !(AutoControl.Instance.getHitting && Go("RightMan").transform.position.x < x); i++) Driver.Frame();
 		Do("trigger Shuttle RightRacket");
 		Assert.True(Body.velocity.x < 0 && Body.velocity.y > 0);
+		// A shuttle kept low gets one swing with one sound, and the racket stays live through it.
+		Do("wait 1.2");
+		Place(2.5f, -2.2f, 0, 0, true);
+		Do("wait 0.2");
+		Assert.True(Go("Hit").GetComponent<AudioSource>().time > 0.15f);
+		Body.isKinematic = false;
+		Do("trigger Shuttle RightRacket");
+		Assert.True(Body.velocity.x < 0);
 	}
 
 	[Fact]
@@ -182,7 +190,7 @@ public class BadmintonTests : TestBase
 		Assert.Equal("Exit", SpriteOf("Feedback"));
 		Do("tap Music");
 		Assert.Equal(1, Time.timeScale);
-		Assert.Equal("SoundOn", SpriteOf("Music"));
+		Assert.Equal("SoundOff", SpriteOf("Music"));
 		Assert.Equal(10, Go("Begin").transform.position.y);
 		Do("tap Pause");
 		Do("tap Begin"); Do("wait 0.3");
@@ -299,6 +307,8 @@ public class BadmintonTests : TestBase
 		hitSound.Stop();
 		Do("wait 0.1");
 		Assert.Equal(low, hitSound.isPlaying);
+		Place(-2f, 0, 0, 0, true);
+		Do("wait 1.2");
 		Place(2.2f, -0.8f, 0, 0, true);
 		Do("wait 0.1");
 		Assert.Equal(overhead, AutoControl.Instance.getHitting);

@@ -42,6 +42,8 @@ public class DressupTests : TestBase
 		Do("wait 1");
 		Assert.False(Active("Begin"));
 		Assert.True(Active("GoodSprites") && Active("Gamemanager"));
+		// A replay's flag, still set, does not skip the start screen on the way back.
+		showmanager.replaypressed = true;
 		Do("key Escape");
 		Assert.True(Active("Begin") && Active("StartGame"));
 		Assert.False(Active("GoodSprites") || Active("Gamemanager"));

@@ -1,5 +1,4 @@
 using System;
-using System.Reflection;
 using GameFramework;
 using Host;
 using SnakeBalls;
@@ -10,7 +9,6 @@ public class TcsGameplayTests : TestBase
 {
 	public TcsGameplayTests()
 	{
-		typeof(Ball_MovementController).GetField("dragStartHorizontalPosition", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, 0f);
 		GameStick.onDown = null;
 	}
 
