@@ -115,7 +115,7 @@ public class ButtonControllerNuan : MonoBehaviour {
     public void StartGame()
     {
         HideButton();
-        begin._instancel.startfunc();
+        begin._instance.startfunc();
     }
 
     void StartBafenyinfu()

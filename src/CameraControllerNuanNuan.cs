@@ -46,9 +46,9 @@ public class CameraControllerNuanNuan : MonoBehaviour
     {
         if (Input.GetKeyDown(KeyCode.Escape))
         {
-            if (begin._instancel.isGame)
+            if (begin._instance.isGame)
             {
-                begin._instancel.HideView();
+                begin._instance.HideView();
             }
             else
             {

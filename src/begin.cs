@@ -8,7 +8,7 @@ using System.Collections;
 public class begin : MonoBehaviour 
 {
 
-	public static begin _instancel;
+	public static begin _instance;
 	public GameObject goodSprites;
 	public GameObject Gamemanager;
 	public GameObject blackbg;
@@ -23,7 +23,7 @@ public class begin : MonoBehaviour
 	// Use this for initialization
 	void Awake ()
 	{
-		_instancel = this;	
+		_instance = this;	
 		TJSingleton<TJSDK>.Instance.Setup();
 	}
 	
