@@ -12,7 +12,7 @@ public class Fade : MonoBehaviour {
     // 渐变时候挡住后面的
     BoxCollider Coli;
 
-    Renderer aa;
+    Renderer fadeRenderer;
 
     // Use this for initialization
     void Awake()
@@ -21,7 +21,7 @@ public class Fade : MonoBehaviour {
     }
 
     void Start () {
-        aa = GetComponent<Renderer>();
+        fadeRenderer = GetComponent<Renderer>();
         // A start time in the past keeps every timed branch in Update inactive until fadeback sets
         // it.
         changetime = -10f;
@@ -47,34 +47,34 @@ public class Fade : MonoBehaviour {
     void Update () {
         if (change == true)
         {
-            Color aaaa = aa.material.color;
+            Color color = fadeRenderer.material.color;
             // Alpha ramps 0 to 1 over 0.2 s, holds at 1 until 0.3 s, then falls from 1 to 0 by
             // 0.5 s; for example, at 0.1 s alpha is 0.5.
             if (Time.timeSinceLevelLoad - changetime < 0.2 && Time.timeSinceLevelLoad - changetime > 0)
             {
-                aaaa.a = 5 * (Time.timeSinceLevelLoad - changetime);
+                color.a = 5 * (Time.timeSinceLevelLoad - changetime);
             }
             if (Time.timeSinceLevelLoad - changetime < 0.3 && Time.timeSinceLevelLoad - changetime >= 0.2)
             {
-                aaaa.a = 1;
+                color.a = 1;
             }
             if (Time.timeSinceLevelLoad - changetime < 0.5 && Time.timeSinceLevelLoad - changetime >= 0.3)
             {
-                aaaa.a =5*(changetime + 0.5f - Time.timeSinceLevelLoad);
+                color.a =5*(changetime + 0.5f - Time.timeSinceLevelLoad);
             }
             if (Time.timeSinceLevelLoad- changetime >= 0.5f)
             {
                 change = false;
             }
-            aa.material.color = aaaa;
+            fadeRenderer.material.color = color;
         }
         // Runs in the same frame change turns false, so the last frame is forced to alpha 0 and
         // the collider is released.
         if (change == false)
         { 
-            Color aaaa = aa.material.color;
-            aaaa.a = 0;
-            aa.material.color = aaaa;
+            Color color = fadeRenderer.material.color;
+            color.a = 0;
+            fadeRenderer.material.color = color;
 
             if (Coli.enabled == true)
             {
