@@ -102,7 +102,7 @@ public class BackgroundMusicController : MonoBehaviour
             }
             else
             {
-                audioSrc.volume = 0.4f; ;
+                audioSrc.volume = 0.4f;
             }
             volume = audioSrc.volume;
         }

@@ -164,7 +164,7 @@ public void ButtonSound()
 		Ball.GetComponent<tk2dSprite> ().spriteId = Ball.GetComponent<tk2dSprite> ().GetSpriteIdByName ("win1");
 		Ball.transform.position = new Vector3 (0, 0, -2);
 		// Moves the button far off-screen during play instead of disabling it.
-		transform.position = new Vector3 (0, 10, 00);
+		transform.position = new Vector3 (0, 10, 0);
 		Ball.SetActive (false);
 		Score.SetActive (true);
 		for (int i = 0; i < 5; i++)
@@ -238,7 +238,7 @@ public void ButtonSound()
 	{
 		Ball.SetActive (false);
 		GetComponent<tk2dSprite> ().spriteId = GetComponent<tk2dSprite> ().GetSpriteIdByName ("Begin");
-		transform.position = new Vector3 (0, 10, 00);
+		transform.position = new Vector3 (0, 10, 0);
 		Score.SetActive (true);
 		for (int i = 0; i < 5; i++)
 		{

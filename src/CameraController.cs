@@ -26,7 +26,7 @@ public class CameraController : MonoBehaviour
 
 
         //初始化taptapSDK
-        TapTap.TapAd.Internal.TJSingleton<TJSDK>.Instance.Setup();
+        TJSingleton<TJSDK>.Instance.Setup();
  
         // The banner is delayed rather than shown straight after Setup.
         StartCoroutine(ShowBanner());

@@ -24,7 +24,6 @@ public class PauseControl : MonoBehaviour {
     void Awake()
     {
         _instance = this;
-        _instance = this;
         m_fScreenWidth = 960f;
         m_fScreenHeight = 640f;
         m_fScaleWidth = Screen.width / m_fScreenWidth;

@@ -25,7 +25,6 @@ public class goodsmanager : MonoBehaviour {
 		ishair1 = false;
 		ishair2 = false;
 		ishair3 = false;
-		ishair3 = false;
 		ishair4 = false;
 		// The fifth hair starts marked as worn.
 		ishair5 = true;

@@ -34,7 +34,7 @@ namespace SnakeBalls
 
         #endregion
 
-		DG.Tweening.Tweener hitAnimTweener = null;
+		Tweener hitAnimTweener = null;
 
         #region Public
 
@@ -61,16 +61,14 @@ namespace SnakeBalls
 				return;
 			}
 
-			if(hitAnimTweener == null || !DG.Tweening.DOTween.IsTweening(hitAnimTweener.id))
+			if(hitAnimTweener == null || !DOTween.IsTweening(hitAnimTweener.id))
 			{
 				// Pulse: reset to rest scale 0.01, grow 5% over 0.1 s, shrink back over 0.1 s.
 				colorImage.transform.localScale = new Vector3(0.01f, 0.01f, 1.0f);
-				TweenCallback onComplete = null;
-				onComplete = () =>
+				hitAnimTweener = colorImage.transform.DOScale(new Vector3(0.0105f, 0.0105f, 1.0f), 0.1f).OnComplete(() =>
 				{
 					hitAnimTweener = colorImage.transform.DOScale(new Vector3(0.01f, 0.01f, 1.0f), 0.1f);
-				};
-				hitAnimTweener = colorImage.transform.DOScale(new Vector3(0.0105f, 0.0105f, 1.0f), 0.1f).OnComplete(onComplete);
+				});
 			}
 
 			OnValueChange();
